@@ -22,6 +22,7 @@ using Holoville.HOTween.Core;
 
 namespace Holoville.TheHateCombinator.GridSYS
 {
+	using HOTween = Holoville.HOTween.HOTween;
 
 	/// <summary>
 	/// Keeps the board as a 2D array indexed [row, column], plus the input mode and the current
@@ -608,9 +609,9 @@ namespace Holoville.TheHateCombinator.GridSYS
 			if ( Vars.gameState != GameState.Gameplay ) return;
 			CancelDestroyRowColumn();
 			ArrowButton arrow = e.target.GetComponent<ArrowButton>();
-			// Down and None slide a column downward. Any other direction slides a row, leftwards
-			// only for Left.
-			if ( arrow.direction == Direction.None || arrow.direction == Direction.Down ) SlideColumn( arrow.columnIndex, arrow.direction == Direction.Up );
+			// Up and Down slide a column, upwards only for Up. Any other direction slides a row,
+			// leftwards only for Left.
+			if ( arrow.direction == Direction.Up || arrow.direction == Direction.Down ) SlideColumn( arrow.columnIndex, arrow.direction == Direction.Up );
 			else SlideRow( arrow.rowIndex, arrow.direction == Direction.Left );
 		}
 	}

@@ -7,6 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace Holoville.TheHateCombinator.ScoringSYS
 {
+	using HOTween = Holoville.HOTween.HOTween;
 	/// <summary>
 	/// Short-lived kill marker: pops in, holds, shrinks and destroys itself.
 	/// </summary>

@@ -7,6 +7,7 @@ using UnityEngine;
 
 namespace Holoville.TheHateCombinator.Screens
 {
+	using HOTween = Holoville.HOTween.HOTween;
 	/// <summary>
 	/// Results screen; it lives until the next RestartGame, which destroys it.
 	/// </summary>

@@ -7,6 +7,7 @@ using UnityEngine;
 
 namespace Holoville.TheHateCombinator.Screens
 {
+	using HOTween = Holoville.HOTween.HOTween;
 	/// <summary>
 	/// Help screen, opened before play or as a pause screen.
 	/// </summary>

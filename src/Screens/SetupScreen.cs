@@ -11,6 +11,7 @@ using UnityEngine;
 
 namespace Holoville.TheHateCombinator.Screens
 {
+	using HOTween = Holoville.HOTween.HOTween;
 	/// <summary>
 	/// Pick exactly two most-hated icons; Continue is only active with two chosen.
 	/// </summary>

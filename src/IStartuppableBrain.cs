@@ -5,7 +5,7 @@ namespace Holoville.TheHateCombinator
 	/// (basically all brains that are Unity singletons that use DontDestroyOnLoad,
 	/// so they're spawned only once).
 	/// </summary>
-	public interface IStartuppable
+	public interface IStartuppableBrain
 	{
 		/// <summary>
 		/// GameplayBrain implements IStartuppableBrain; its Startup runs after all singletons

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: an RGBA colour, each part 0 to 1.
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color( float r, float g, float b, float a ) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static Color green { get { return new Color( 0, 1, 0, 1 ); } }
+	}
+}

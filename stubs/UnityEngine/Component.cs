@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: what sits on a GameObject.
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+
+		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
+	}
+}
