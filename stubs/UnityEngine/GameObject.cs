@@ -10,7 +10,7 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 		public Transform transform { get; private set; }
-		public bool activeSelf { get; internal set; }
+		internal bool activeSelf;
 
 		public bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }

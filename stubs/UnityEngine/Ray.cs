@@ -3,8 +3,8 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		public Vector3 origin, direction;
+		internal Vector3 origin, direction;
 
-		public Ray( Vector3 origin, Vector3 direction ) { this.origin = origin; this.direction = direction; }
+		internal Ray( Vector3 origin, Vector3 direction ) { this.origin = origin; this.direction = direction; }
 	}
 }

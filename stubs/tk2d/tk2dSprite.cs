@@ -8,5 +8,5 @@ public class tk2dSprite : MonoBehaviour
 	public Vector3 scale = new Vector3( 1, 1, 1 );
 
 	/// <summary>The sprite's local bounds: 64 x 64 pixels times its scale.</summary>
-	public Bounds GetBounds() { return new Bounds( new Vector3(), new Vector3( 64 * scale.x, 64 * scale.y, 0 ) ); }
+	public Bounds GetBounds() { return new Bounds( new Vector3( 64 * scale.x, 64 * scale.y, 0 ) ); }
 }
