@@ -74,14 +74,12 @@ namespace UnityEngine
 
 		static void CopyFields( Object from, Object to, Dictionary<Object, Object> map )
 		{
-			for ( Type t = from.GetType(); t != typeof( Component ); t = t.BaseType ) {
-				foreach ( FieldInfo f in t.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) ) {
-					if ( !f.IsPublic || f.IsDefined( typeof( NonSerializedAttribute ), false ) || typeof( Delegate ).IsAssignableFrom( f.FieldType ) ) continue;
-					object v = f.GetValue( from );
-					Object inside;
-					if ( v is Object o && map.TryGetValue( o, out inside ) ) v = inside;
-					f.SetValue( to, v );
-				}
+			foreach ( FieldInfo f in from.GetType().GetFields( BindingFlags.Instance | BindingFlags.Public ) ) {
+				if ( f.IsDefined( typeof( NonSerializedAttribute ), false ) || typeof( Delegate ).IsAssignableFrom( f.FieldType ) ) continue;
+				object v = f.GetValue( from );
+				Object inside;
+				if ( v is Object o && map.TryGetValue( o, out inside ) ) v = inside;
+				f.SetValue( to, v );
 			}
 		}
 		#endregion
