@@ -79,15 +79,16 @@ public class JobTests
 	[Theory]
 	[InlineData( true )]
 	[InlineData( false )]
-	public void ClickDestroysTheJoinedGroupAndScoresIt( bool mostHated )
+	public void ClickDestroysTheGroupJoinedRoundBendsAndScoresIt( bool mostHated )
 	{
 		int[,] before = Start.Grid( Start.Play( Start.ToGrid + "screen\n" )[0] );
 		List<(int r, int c)> group = Enumerable.Range( 0, 50 ).Select( i => Start.Group( before, i / 10, i % 10 ) )
 			.Where( g => (before[g[0].r, g[0].c] <= 2 && before[g[0].r, g[0].c] >= 1) == mostHated ).OrderByDescending( g => g.Count ).First();
 		int n = group.Count;
+		Assert.True( group.Select( p => p.r ).Distinct().Count() > 1 && group.Select( p => p.c ).Distinct().Count() > 1, "the seed's group bends" );
 		float points = 1000 * n * (1 << (n - 1)) * (mostHated ? 1.5f : 1);
 		string shown = points.ToString( "n0", CultureInfo.InvariantCulture );
-		string[] parts = Start.Play( Start.ToGrid + "click " + Start.Cell( group[0].r, group[0].c ) + "\nwait 0.1\nscreen\n" + Start.Split + "wait 1\nscreen\n" );
+		string[] parts = Start.Play( Start.ToGrid + "click " + Start.Cell( group[n - 1].r, group[n - 1].c ) + "\nwait 0.1\nscreen\n" + Start.Split + "wait 1\nscreen\n" );
 
 		Assert.Contains( "sound destroyIconSound", parts[0] );
 		Assert.Equal( n, Start.Count( parts[0], "^Particles " ) );
@@ -110,7 +111,8 @@ public class JobTests
 	public void ArrowsSlideRowsAndColumnsRoundAndOnlyInGameplay()
 	{
 		string[] parts = Start.Play( Start.ToGrid + "screen\n" + Start.Split + "click 116 500\nclick 116 500\nwait 0.5\nclick 844 212\nwait 0.5\n"
-			+ "click 372 540\nwait 0.5\nclick 516 172\nwait 0.5\nscreen\n" );
+			+ "click 372 540\nwait 0.5\nclick 516 172\nwait 0.5\nscreen\n" + Start.Split + "click 480 70\nmove " + Start.Cell( 2, 3 ) + "\nscreen\n" + Start.Split
+			+ "move " + Start.Cell( 2, 5 ) + "\nscreen\n" + Start.Split + "click 330 70\nmove " + Start.Cell( 0, 7 ) + "\nscreen\n" + Start.Split + "move " + Start.Cell( 4, 2 ) + "\nscreen\n" );
 		int[,] g = Start.Grid( parts[0] ), expected = new int[5, 10];
 		for ( int r = 0; r < 5; r++ ) for ( int c = 0; c < 10; c++ ) expected[r, c] = g[r, c];
 		for ( int c = 0; c < 10; c++ ) expected[0, c] = g[0, (c + 1) % 10];
@@ -119,15 +121,23 @@ public class JobTests
 		for ( int r = 0; r < 5; r++ ) expected[r, 3] = g[(r + 1) % 5, 3];
 		for ( int r = 0; r < 5; r++ ) expected[r, 5] = g[(r + 4) % 5, 5];
 		Assert.Equal( expected, Start.Grid( parts[1] ) );
+		Assert.Equal( 50, Start.Count( parts[1], "^Icon " ) );
 		Assert.Contains( "Moves text \"4/50\"", parts[1] );
 		Assert.Equal( 4, Start.Count( parts[1], "^sound slideIconsSound" ) );
+		// An armed wipe's hover selects the row or column that the grid holds for the icon: it is where the icons show.
+		string[] lines = { ",356$", ",356$", " at 660,", " at 300," };
+		for ( int i = 0; i < 4; i++ ) {
+			Assert.Equal( i < 2 ? 10 : 5, Start.Count( parts[i + 2], "^Selection " ) );
+			Assert.Equal( i < 2 ? 10 : 5, Start.Count( parts[i + 2], "^Selection .*" + lines[i] ) );
+		}
 	}
 
 	[Fact]
-	public void WipesClearARowOrAColumnOnceWithoutPoints()
+	public void WipesClearARowOrAColumnOnceAGameWithoutPoints()
 	{
 		string[] parts = Start.Play( Start.ToGrid + "screen\n" + Start.Split + "click 480 70\nclick " + Start.Cell( 1, 4 ) + "\nwait 1\nscreen\n" + Start.Split
-			+ "click 480 70\nmove " + Start.Cell( 3, 3 ) + "\nscreen\n" + Start.Split + "click 330 70\nclick " + Start.Cell( 2, 7 ) + "\nwait 0.1\nscreen\n" );
+			+ "click 480 70\nmove " + Start.Cell( 3, 3 ) + "\nscreen\n" + Start.Split + "click 330 70\nclick " + Start.Cell( 2, 7 ) + "\nwait 0.1\nscreen\n" + Start.Split
+			+ "wait 1\nclick 630 70\nwait 1.2\nclick 380 320\nwait 1.2\n" + Pick + "click 580 320\nwait 1.2\nclick 480 70\nclick " + Start.Cell( 2, 2 ) + "\nwait 0.1\nscreen\n" );
 		int[,] before = Start.Grid( parts[0] ), after = Start.Grid( parts[1] );
 		for ( int c = 0; c < 10; c++ ) {
 			Assert.Equal( before[0, c], after[1, c] );
@@ -143,6 +153,10 @@ public class JobTests
 		Assert.Contains( "Moves text \"2/50\"", parts[3] );
 		Assert.Contains( "Score text \"0\"", parts[3] );
 		Assert.Contains( "WipeColumn sprite 12 at 330,70 alpha 0.4", parts[3] );
+		Assert.Equal( 10, Start.Count( parts[4], "^Particles sprite 12 at \\d+,356$" ) );
+		Assert.Contains( "Moves text \"1/50\"", parts[4] );
+		Assert.Contains( "WipeRow sprite 12 at 480,70 alpha 0.4", parts[4] );
+		Assert.Matches( "(?m)^WipeColumn sprite 12 at 330,70$", parts[4] );
 	}
 
 	[Fact]

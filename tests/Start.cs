@@ -22,7 +22,7 @@ static class Start
 	public static string[] Play( string script, string saveDir = null )
 	{
 		var psi = new ProcessStartInfo( "dotnet", typeof( Program ).Assembly.Location ) { RedirectStandardInput = true, RedirectStandardOutput = true };
-		psi.Environment["RANDOM_SEED"] = "5";
+		psi.Environment["RANDOM_SEED"] = "7";
 		psi.Environment["ES2_SAVE_DIR"] = saveDir ?? NewSaveDir();
 		psi.Environment["DOTNET_SYSTEM_GLOBALIZATION_INVARIANT"] = "1";
 		using ( Process p = Process.Start( psi ) ) {
