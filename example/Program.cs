@@ -1,5 +1,5 @@
-// The start: plays the engine's part. It registers the two scenes, loads the title, then reads
-// mouse commands from standard input, one a line, until input ends.
+// The start: plays the engine's part. It registers the two scenes, loads the title and runs its
+// first frame, then reads mouse commands from standard input, one a line, until input ends.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +18,7 @@ public static class Program
 		Engine.RegisterScene( 0, Scenes.BuildTitle );
 		Engine.RegisterScene( 1, Scenes.BuildGame );
 		Engine.LoadScene( 0 );
+		Frame( _mouse, false );
 		string line;
 		while ( (line = Console.ReadLine()) != null ) {
 			string[] w = line.Split( ' ', StringSplitOptions.RemoveEmptyEntries );

@@ -11,7 +11,7 @@ public class JobTests
 	[Fact]
 	public void TitleShowsTheVersionAndTheFirstReleaseLoadsTheGame()
 	{
-		string[] parts = Start.Play( "wait 0.1\nscreen\n" + Start.Split + "click 480 320\nwait 0.1\nscreen\n" );
+		string[] parts = Start.Play( "screen\n" + Start.Split + "click 480 320\nwait 0.1\nscreen\n" );
 		Assert.Contains( "Version text \"v1.0.100\" at 480,120", parts[0] );
 		Assert.DoesNotContain( "Loading", parts[0] );
 		Assert.DoesNotContain( "Version", parts[1] );
@@ -137,7 +137,7 @@ public class JobTests
 	{
 		string[] parts = Start.Play( Start.ToGrid + "screen\n" + Start.Split + "click 480 70\nclick " + Start.Cell( 1, 4 ) + "\nwait 1\nscreen\n" + Start.Split
 			+ "click 480 70\nmove " + Start.Cell( 3, 3 ) + "\nscreen\n" + Start.Split + "click 330 70\nclick " + Start.Cell( 2, 7 ) + "\nwait 0.1\nscreen\n" + Start.Split
-			+ "wait 1\nclick 630 70\nwait 1.2\nclick 380 320\nwait 1.2\n" + Pick + "click 580 320\nwait 1.2\nclick 480 70\nclick " + Start.Cell( 2, 2 ) + "\nwait 0.1\nscreen\n" );
+			+ "wait 1\nscreen\n" + Start.Split + "click 630 70\nwait 1.2\nclick 380 320\nwait 1.2\n" + Pick + "click 580 320\nwait 1.2\nclick 480 70\nclick " + Start.Cell( 2, 2 ) + "\nwait 0.1\nscreen\n" );
 		int[,] before = Start.Grid( parts[0] ), after = Start.Grid( parts[1] );
 		for ( int c = 0; c < 10; c++ ) {
 			Assert.Equal( before[0, c], after[1, c] );
@@ -153,10 +153,11 @@ public class JobTests
 		Assert.Contains( "Moves text \"2/50\"", parts[3] );
 		Assert.Contains( "Score text \"0\"", parts[3] );
 		Assert.Contains( "WipeColumn sprite 12 at 330,70 alpha 0.4", parts[3] );
-		Assert.Equal( 10, Start.Count( parts[4], "^Particles sprite 12 at \\d+,356$" ) );
-		Assert.Contains( "Moves text \"1/50\"", parts[4] );
-		Assert.Contains( "WipeRow sprite 12 at 480,70 alpha 0.4", parts[4] );
-		Assert.Matches( "(?m)^WipeColumn sprite 12 at 330,70$", parts[4] );
+		Assert.Equal( 0, Start.Count( parts[4], "^Icon .* alpha" ) );
+		Assert.Equal( 10, Start.Count( parts[5], "^Particles sprite 12 at \\d+,356$" ) );
+		Assert.Contains( "Moves text \"1/50\"", parts[5] );
+		Assert.Contains( "WipeRow sprite 12 at 480,70 alpha 0.4", parts[5] );
+		Assert.Matches( "(?m)^WipeColumn sprite 12 at 330,70$", parts[5] );
 	}
 
 	[Fact]

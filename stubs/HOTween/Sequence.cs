@@ -35,7 +35,7 @@ namespace Holoville.HOTween
 		internal override bool Apply( float time )
 		{
 			foreach ( KeyValuePair<float, Tween> part in _parts.ToArray() ) {
-				if ( time >= part.Key ) part.Value.GoTo( time - part.Key );
+				if ( time >= part.Key ) part.Value.GoTo( time < duration ? time - part.Key : part.Value.duration );
 			}
 			return true;
 		}

@@ -64,7 +64,7 @@ namespace Holoville.HOTween
 			float e = Ease( _ease, duration > 0 ? time / duration : 1 );
 			foreach ( Part p in _parts ) {
 				var now = new float[p.from.Length];
-				for ( int i = 0; i < now.Length; i++ ) now[i] = p.from[i] + (p.to[i] - p.from[i]) * e;
+				for ( int i = 0; i < now.Length; i++ ) now[i] = p.from[i] * (1 - e) + p.to[i] * e;
 				p.set( TweenPlugin.FromParts( p.type, now ) );
 			}
 			return true;

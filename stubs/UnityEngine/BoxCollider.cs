@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class BoxCollider : Component
 	{
-		public Vector3 center;
 		public Vector3 size;
 	}
 }

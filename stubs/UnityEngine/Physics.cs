@@ -17,7 +17,7 @@ namespace UnityEngine
 				if ( (layerMask & (1 << box.gameObject.layer)) == 0 ) continue;
 				float along = (t.position.z - ray.origin.z) / ray.direction.z;
 				if ( along < 0 || along > distance ) continue;
-				Vector3 local = Vector3.Unscale( Quaternion.Inverse( t.rotation ) * (ray.origin + ray.direction * along - t.position), t.lossyScale ) - box.center;
+				Vector3 local = Vector3.Unscale( Quaternion.Inverse( t.rotation ) * (ray.origin + ray.direction * along - t.position), t.lossyScale );
 				if ( System.Math.Abs( local.x ) <= box.size.x * 0.5f && System.Math.Abs( local.y ) <= box.size.y * 0.5f ) {
 					hits.Add( new RaycastHit { transform = t } );
 				}

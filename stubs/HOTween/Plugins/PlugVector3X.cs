@@ -5,6 +5,6 @@ namespace Holoville.HOTween.Plugins
 {
 	public class PlugVector3X : TweenPlugin
 	{
-		public PlugVector3X( float value, bool isRelative = false ) : base( new[] { value }, 0, isRelative ) { }
+		public PlugVector3X( float value, bool isRelative ) : base( new[] { value }, 0, isRelative ) { }
 	}
 }
