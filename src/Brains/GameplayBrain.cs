@@ -71,6 +71,19 @@ namespace Holoville.TheHateCombinator.Brains
 			// Cannot placed in editor otherwise OnDestroy() gets called every time
 			// the scene is loaded for a moment, and we don't want it to stop.
 			gameObject.AddComponent<UInputComponent>();
+
+			// Set prefabs for the Vars class,
+			// so other classes can reference those prefabs just by calling Vars.[prefabName].
+			Vars.setupScreenPrefab = setupScreenPrefab;
+			// These static references are assigned in Startup, which AppBrain runs before its first
+			// RestartGame whichever Start the engine calls first.
+			Vars.helpScreenPrefab = helpScreenPrefab;
+			Vars.destructionParticlesPrefab = destructionParticles;
+			Vars.debugTextMeshPrefab = debugTextMesh;
+
+			// Subscribing to a static event keeps this instance reachable until the unsubscribe in
+			// OnDestroy runs.
+			EventSystem.MainAction += MainActionHandler;
 		}
 
 		#endregion
@@ -81,21 +94,8 @@ namespace Holoville.TheHateCombinator.Brains
 		// Use this for initialization
 		void Start()
 		{
-			// Set prefabs for the Vars class,
-			// so other classes can reference those prefabs just by calling Vars.[prefabName].
-			Vars.setupScreenPrefab = setupScreenPrefab;
-			// These static references are assigned in Start, so code reading them earlier, such as
-			// from Awake, would get whatever value they held before.
-			Vars.helpScreenPrefab = helpScreenPrefab;
-			Vars.destructionParticlesPrefab = destructionParticles;
-			Vars.debugTextMeshPrefab = debugTextMesh;
-			
 			// If app has been started from some other non-default scene
 			if (Vars.appBrain == null) AppBrain.Spawn();
-
-			// Subscribing to a static event keeps this instance reachable until the unsubscribe in
-			// OnDestroy runs.
-			EventSystem.MainAction += MainActionHandler;
 		}
 		
 		void OnDrawGizmosSelected()
@@ -145,7 +145,7 @@ namespace Holoville.TheHateCombinator.Brains
 				Vars.gameState = GameState.SetupScreen;
 				// Clear grid for new game (eventually)
 				GridSystem.ClearGrid();
-				// The screen is spawned from the prefab stored in Vars, so Start must have run
+				// The screen is spawned from the prefab stored in Vars, so Startup must have run
 				// before RestartGame arrives.
 				SetupScreen ss = (Instantiate(Vars.setupScreenPrefab.gameObject) as GameObject).GetComponent<SetupScreen>();
 				ss.AnimateIn();

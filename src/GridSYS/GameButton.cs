@@ -27,7 +27,7 @@ namespace Holoville.TheHateCombinator.GridSYS
 		#endregion
 
 		#region Unity Methods
-		void Start()
+		void Awake()
 		{
 			_buttonOrColor = button.sprite.color;
 			button.onSelect = ButtonHandler;

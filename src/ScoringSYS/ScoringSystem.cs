@@ -75,6 +75,11 @@ namespace Holoville.TheHateCombinator.ScoringSYS
         void Awake()
         {
             _instance = this;
+            // Subscribed in Awake, once the instance is set, so the first RestartGame reaches it
+            // whichever Start runs first, and removed in OnDestroy so a destroyed object is not
+            // called later.
+            EventSystem.MainAction += MainActionHandler;
+            EventSystem.GridAction += GridHandler;
         }
 
         void Start()
@@ -82,10 +87,6 @@ namespace Holoville.TheHateCombinator.ScoringSYS
             LoadPrevScore();
             RefreshScore();
             RefreshMoves();
-            // Subscribed in Start, after every Awake has set the instance, and removed in
-            // OnDestroy so a destroyed object is not called later.
-            EventSystem.MainAction += MainActionHandler;
-            EventSystem.GridAction += GridHandler;
         }
 
         void OnDestroy()
@@ -123,9 +124,9 @@ namespace Holoville.TheHateCombinator.ScoringSYS
         {
             _instance.movesTM.text = executedMoves + "/" + _instance.maxMoves;
             _instance.movesTM.Commit();
-            // Every setter call runs this check, so each move at or past the limit calls EndGame
-            // again.
-            if (executedMoves >= _instance.maxMoves) EndGame();
+            // Every setter call runs this check, so only the move that reaches the limit calls
+            // EndGame.
+            if (executedMoves == _instance.maxMoves) EndGame();
         }
 
         static void ShowComboScore(int combo, float turnScore, int spriteId, bool isMostHated)

@@ -15,7 +15,7 @@ namespace Holoville.TheHateCombinator.SoundSys
 		public AudioClip slideIconsSound;
 		private static AudioSource _src;
 
-		private void Start()
+		private void Awake()
 		{
 			// The source is static and shared, so a second SoundSystem would replace it for every
 			// caller.
@@ -33,7 +33,7 @@ namespace Holoville.TheHateCombinator.SoundSys
 
 
 		/// <summary>
-		/// This is static and uses _src, so playing before Start has run would throw a
+		/// This is static and uses _src, so playing before Awake has run would throw a
 		/// NullReferenceException.
 		/// </summary>
 		private static void Play(AudioClip audioClip)
