@@ -599,7 +599,7 @@ namespace Holoville.TheHateCombinator.GridSYS
 		private static int GetRandomSpriteId()
 		{
 			// The upper bound is exclusive for ints, so the ids run from 0 to 11.
-			return Mathf.FloorToInt( (float)Random.Range( 0, 12 ) );
+			return Random.Range( 0, Vars.TotIcons );
 		}
 
 		private static void ArrowHandler( HOtk2dButtonEvent e )
