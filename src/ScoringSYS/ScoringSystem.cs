@@ -102,8 +102,8 @@ namespace Holoville.TheHateCombinator.ScoringSYS
         static void LoadPrevScore()
         {
             // Without a saved key the previous best keeps its current value, zero on first run.
-            if (ES2.Exists("HighestScore"))
-                _prevBestScore = ES2.Load<float>("HighestScore");
+            if (ES2.Exists(SaveId.HighestScore))
+                _prevBestScore = ES2.Load<float>(SaveId.HighestScore);
             RefreshPrevScore();
         }
 
@@ -172,7 +172,7 @@ namespace Holoville.TheHateCombinator.ScoringSYS
             if (sc > _prevBestScore)
             {
                 _prevBestScore = sc;
-                ES2.Save(sc, "HighestScore");
+                ES2.Save(sc, SaveId.HighestScore);
             }
             // The state changes before the one-second wait, while the GameEnd event and the grid
             // clear come after it.
