@@ -232,20 +232,20 @@ namespace Holoville.TheHateCombinator.ScoringSYS
 
         static void MainActionHandler(BasicEvent e)
         {
-                                    switch (e.type) {
+            switch (e.type) {
                 case EType.RestartGame:
-                   _totDestroyedBySpriteId.Clear();
-                   _totPointsBySpriteId.Clear();
-                   _MostHatedSpriteIds.Clear();
-                   _highestCombo = 0;
-                   RefreshScore();
-                   RefreshPrevScore();
-                   // Set after the score labels are redrawn, because this setter triggers the
-                   // end-of-game check; with a zero count it never ends the game.
-                   executedMoves = 0;
-                   _instance.mostHatedIcon0.gameObject.SetActive(false);
-                   _instance.mostHatedIcon1.gameObject.SetActive(false);
-                   break;
+                    _totDestroyedBySpriteId.Clear();
+                    _totPointsBySpriteId.Clear();
+                    _MostHatedSpriteIds.Clear();
+                    _highestCombo = 0;
+                    RefreshScore();
+                    RefreshPrevScore();
+                    // Set after the score labels are redrawn, because this setter triggers the
+                    // end-of-game check; with a zero count it never ends the game.
+                    executedMoves = 0;
+                    _instance.mostHatedIcon0.gameObject.SetActive(false);
+                    _instance.mostHatedIcon1.gameObject.SetActive(false);
+                    break;
             }
         }
 
