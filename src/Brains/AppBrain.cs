@@ -32,8 +32,7 @@ namespace Holoville.TheHateCombinator.Brains
 				if ( startuppableBrain != null ) startuppableBrains.Add( startuppableBrain );
 			}
 			foreach( IStartuppableBrain startuppableBrain in startuppableBrains ) {
-				IStartuppableBrain brain = startuppableBrain;
-				brain.Startup();
+				startuppableBrain.Startup();
 			}
 
 			// Runs after every Startup, so all brains are subscribed before the first RestartGame
