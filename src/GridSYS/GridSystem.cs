@@ -325,16 +325,14 @@ namespace Holoville.TheHateCombinator.GridSYS
 			// Dispatch destroyed ids
 			List<int> spriteIds = new List<int>();
 			foreach ( GridIcon ico in list ) {
-				GridIcon ic = ico;
-				spriteIds.Add( ic.spriteId );
+				spriteIds.Add( ico.spriteId );
 			}
 			// Destroy icons
 			foreach ( GridIcon ico in list ) {
-				GridIcon ic = ico;
 				// Clears slots by each icon's stored indexes, so those indexes must match the
 				// array.
-				_gridIcons[ic.rowIndex, ic.columnIndex] = null;
-				ic.Destroy( true );
+				_gridIcons[ico.rowIndex, ico.columnIndex] = null;
+				ico.Destroy( true );
 			}
 			RefillGrid();
 			EventSystem.OnGridAction( new GridEvent( EType.GridAdjacentIconsDestroyed, spriteIds ) );
@@ -403,15 +401,12 @@ namespace Holoville.TheHateCombinator.GridSYS
 				}
 			));
 
-			int columnsCount = columnsToRefill.Count;
-			int maxColumnIndex2 = columnsCount-1;
-			for ( int k = maxColumnIndex2; k > -1; k-- ) {
+			for ( int k = columnsToRefill.Count-1; k > -1; k-- ) {
 				int emptySpacesCountForThisColumn = 0;
 				// Go down from last to first row
-				int i2 = maxRowIndex-1;
-				for ( ; i2 > -1; i2-- ) {
+				for ( int i = maxRowIndex-1; i > -1; i-- ) {
 					int j = columnsToRefill[k];
-					GridIcon icon = _gridIcons[i2,j];
+					GridIcon icon = _gridIcons[i,j];
 					if ( icon == null ) {
 						// Emptyspaces
 						emptySpacesCountForThisColumn++;
@@ -422,7 +417,7 @@ namespace Holoville.TheHateCombinator.GridSYS
 							_gridIcons[icon.rowIndex, j] = null;
 							// The array and rowIndex are updated at once. The tween only animates
 							// the move, which is relative, by gap count times the cell pitch.
-							icon.rowIndex = i2 + emptySpacesCountForThisColumn;
+							icon.rowIndex = i + emptySpacesCountForThisColumn;
 							_gridIcons[icon.rowIndex, j] = icon;
 							// Tween slide down
 							_dropTween.Insert( 0, HOTween.To( icon.trans, 0.4f, new TweenParms()
@@ -433,28 +428,28 @@ namespace Holoville.TheHateCombinator.GridSYS
 						}
 					}
 					// Create new Icons
-					if ( i2 == 0 ) {
+					if ( i == 0 ) {
 						// At the top of the column, one new icon is spawned per gap in rows 0 to
 						// count-1, placed at its final position, and then tweened From above the
 						// grid.
 						for ( int f = emptySpacesCountForThisColumn-1; f > -1; f-- ) {
-							GridIcon icon2 = (Object.Instantiate( _prefabIcon.gameObject ) as GameObject).GetComponent<GridIcon>();
-							icon2.trans.parent = _gridContainer;					
-							icon2.spriteId = GetRandomSpriteId();
-							icon2.rowIndex = f;
-							icon2.columnIndex = j;
-							_gridIcons[icon2.rowIndex, icon2.columnIndex] = icon2;
+							GridIcon newIcon = (Object.Instantiate( _prefabIcon.gameObject ) as GameObject).GetComponent<GridIcon>();
+							newIcon.trans.parent = _gridContainer;					
+							newIcon.spriteId = GetRandomSpriteId();
+							newIcon.rowIndex = f;
+							newIcon.columnIndex = j;
+							_gridIcons[newIcon.rowIndex, newIcon.columnIndex] = newIcon;
 							float newPosX = _topLeftIconPos.x + (_iconW + _iconsDistance) * j;
 							float newPosY = _topLeftIconPos.y - (_iconH + _iconsDistance) * f;
-							icon2.trans.position = new Vector3( newPosX, newPosY, 0 );
+							newIcon.trans.position = new Vector3( newPosX, newPosY, 0 );
 							// Tween slide down
-							_dropTween.Insert( 0.1f*(emptySpacesCountForThisColumn-f), HOTween.From( icon2.trans, 0.4f, new TweenParms()
+							_dropTween.Insert( 0.1f*(emptySpacesCountForThisColumn-f), HOTween.From( newIcon.trans, 0.4f, new TweenParms()
 							                                                                              .Prop( "position", new PlugVector3Y(_topLeftIconPos.y + _iconH + _iconsDistance) )
 							                                                                              .Ease(EaseType.EaseInQuad)
 							                                                                              )
 							              );
 							// Tween fade
-							_dropTween.Insert( 0.1f*(emptySpacesCountForThisColumn-f), HOTween.From( icon2.imgSprite, 0.4f, new TweenParms()
+							_dropTween.Insert( 0.1f*(emptySpacesCountForThisColumn-f), HOTween.From( newIcon.imgSprite, 0.4f, new TweenParms()
 							                                            .Prop( "color", new PlugColor(_AlphaCol) )
 							                                            .Ease(EaseType.EaseInQuad)
 							                                            )
