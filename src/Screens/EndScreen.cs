@@ -65,7 +65,7 @@ namespace Holoville.TheHateCombinator.Screens
 			imgMostKills.spriteId = mostKillsSpriteId;
 			// From slides in: with the relative flag the start x is the current x plus
 			// Screen.width in pixels, easing back to the layout position over 1 second.
-			_tween = HOTween.From( transform, 1, new TweenParms().Prop( "position", new PlugVector3X( (float) Screen.width, true ) ).Ease( EaseType.EaseOutQuart ) );
+			_tween = HOTween.From( transform, 1, new TweenParms().Prop( "position", new PlugVector3X( Screen.width, true ) ).Ease( EaseType.EaseOutQuart ) );
 		}
 		#endregion
 

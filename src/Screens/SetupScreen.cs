@@ -95,7 +95,7 @@ namespace Holoville.TheHateCombinator.Screens
 		{
 			CreateSelectionIcons();
 			// Drops in from Screen.height pixels above over 1 second.
-			_tween = HOTween.From( trans, 1, new TweenParms().Prop( "position", new PlugVector3Y( (float) Screen.height ) ).Ease( EaseType.EaseOutQuart ) );
+			_tween = HOTween.From( trans, 1, new TweenParms().Prop( "position", new PlugVector3Y( Screen.height ) ).Ease( EaseType.EaseOutQuart ) );
 		}
 		#endregion
 
@@ -139,7 +139,7 @@ namespace Holoville.TheHateCombinator.Screens
 		/// </summary>
 		void Destroy()
 		{
-			_tween = HOTween.To( trans, 0.5f, new TweenParms().Prop( "position", new PlugVector3Y( (float) Screen.height ) ).Ease( EaseType.EaseInQuad ).OnComplete( () => Destroy(gameObject) ) );
+			_tween = HOTween.To( trans, 0.5f, new TweenParms().Prop( "position", new PlugVector3Y( Screen.height ) ).Ease( EaseType.EaseInQuad ).OnComplete( () => Destroy(gameObject) ) );
 		}
 		#endregion
 
