@@ -190,7 +190,6 @@ namespace Holoville.TheHateCombinator.ScoringSYS
             // Instanciate end screen with score and best stats infos
             
             // Biggest collected points amount
-            GetScore();
             int maxScoreSpriteId = 0;
             // Starts below any real total so the first entry always wins; with no combos it stays
             // -1 and sprite id 0.
@@ -213,7 +212,7 @@ namespace Holoville.TheHateCombinator.ScoringSYS
                 }
             }
             EndScreen scr = (Instantiate(endScreenPrefab.gameObject) as UnityEngine.GameObject).GetComponent<EndScreen>();
-            scr.AnimateIn(ScoringSystem.GetScore(), _highestCombo, maxCollectedT, maxCollectedSpriteId, maxScoreT, maxScoreSpriteId);
+            scr.AnimateIn(GetScore(), _highestCombo, maxCollectedT, maxCollectedSpriteId, maxScoreT, maxScoreSpriteId);
         }
 
         static float GetScore()
